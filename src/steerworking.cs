@@ -1,0 +1,124 @@
+using System;
+using UnityEngine;
+
+public class steerworking : MonoBehaviour
+{
+	public float GetAngle()
+	{
+		return steerworking.wheelAngle;
+	}
+
+	private void Start()
+	{
+		this.wheelBeingHeld = false;
+		this.wheelPosition = new Rect((float)(Screen.width / 16), (float)(Screen.height / 2), (float)Screen.width / 4.5f, (float)Screen.width / 4.5f);
+		this.wheelCenter = new Vector2(this.wheelPosition.x + this.wheelPosition.width * 0.5f, (float)Screen.height - this.wheelPosition.y - this.wheelPosition.height * 0.5f);
+		steerworking.wheelAngle = 0f;
+	}
+
+	private void Update()
+	{
+		Input.multiTouchEnabled = true;
+		if (this.wheelBeingHeld)
+		{
+			foreach (Touch touch in Input.touches)
+			{
+				if (touch.fingerId == this.touchId)
+				{
+					this.touchPosition = touch.position;
+					if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+					{
+						this.wheelBeingHeld = false;
+					}
+				}
+			}
+			float num = Vector2.Angle(Vector2.up, this.touchPosition - this.wheelCenter);
+			if (Vector2.Distance(this.touchPosition, this.wheelCenter) > 20f)
+			{
+				if (this.touchPosition.x > this.wheelCenter.x)
+				{
+					steerworking.wheelAngle -= num - this.wheelTempAngle;
+				}
+				else
+				{
+					steerworking.wheelAngle += num - this.wheelTempAngle;
+				}
+			}
+			if (steerworking.wheelAngle > this.maximumAngle)
+			{
+				steerworking.wheelAngle = this.maximumAngle;
+			}
+			else if (steerworking.wheelAngle < -this.maximumAngle)
+			{
+				steerworking.wheelAngle = -this.maximumAngle;
+			}
+			this.wheelTempAngle = num;
+		}
+		else
+		{
+			foreach (Touch touch2 in Input.touches)
+			{
+				if (touch2.phase == TouchPhase.Began && this.wheelPosition.Contains(new Vector2(touch2.position.x, (float)Screen.height - touch2.position.y)))
+				{
+					this.wheelBeingHeld = true;
+					this.wheelTempAngle = Vector2.Angle(Vector2.up, touch2.position - this.wheelCenter);
+					this.touchId = touch2.fingerId;
+				}
+			}
+			if (!Mathf.Approximately(0f, steerworking.wheelAngle))
+			{
+				float num2 = this.wheelFreeSpeed * Time.deltaTime;
+				if (Mathf.Abs(num2) > Mathf.Abs(steerworking.wheelAngle))
+				{
+					steerworking.wheelAngle = 0f;
+				}
+				else if (steerworking.wheelAngle > 0f)
+				{
+					steerworking.wheelAngle -= num2;
+				}
+				else
+				{
+					steerworking.wheelAngle += num2;
+				}
+			}
+		}
+	}
+
+	private void OnGUI()
+	{
+		if (multitouch.controls.activeInHierarchy)
+		{
+			Matrix4x4 matrix = GUI.matrix;
+			GUIUtility.RotateAroundPivot(-steerworking.wheelAngle, this.wheelPosition.center + this.deltaPivot);
+			if (!JControlledCar.ispaused)
+			{
+				GUI.DrawTexture(this.wheelPosition, this.wheelTexture);
+			}
+			GUI.matrix = matrix;
+		}
+	}
+
+	public Texture2D wheelTexture;
+
+	public static float wheelAngle;
+
+	public float wheelSize = 128f;
+
+	public Vector2 deltaPivot = Vector2.zero;
+
+	private bool wheelBeingHeld;
+
+	private float wheelFreeSpeed = 220f;
+
+	private Rect wheelPosition;
+
+	private Vector2 wheelCenter;
+
+	private float wheelTempAngle;
+
+	private float maximumAngle = 400f;
+
+	private int touchId = -1;
+
+	private Vector2 touchPosition;
+}
