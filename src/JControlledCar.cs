@@ -76,7 +76,7 @@ public class JControlledCar : JCar
 
     void SetToScaleController(GUITexture guiObject)
     {        
-        guiObject.pixelInset = ScaleController.scaledRect(0,0,guiObject.gameObject.guiTexture.pixelInset.width,guiObject.gameObject.guiTexture.pixelInset.height);
+        guiObject.pixelInset = menu.scaledRect(0,0,guiObject.gameObject.guiTexture.pixelInset.width,guiObject.gameObject.guiTexture.pixelInset.height);
     }
 
     void Awake()
@@ -340,6 +340,7 @@ public class JControlledCar : JCar
         }
 		if (col.gameObject.name == "Destination") {
 			levelcomplete = true;
+			PlayerPrefs.SetInt(gameEnum.LevelsUnlocked, Mathf.Max(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked), currentlevel + 1));
 						// Reaching Destination loads Gamewin from level 10 upward and
 						// levelcomplete below that.
 						if (currentlevel >= 10) {

@@ -9,7 +9,7 @@ public class levels : MonoBehaviour {
 	int levelcompletecheck1;
 	// Use this for initialization
 	void Start () {
-	
+		levelcompletecheck1 = PlayerPrefs.GetInt(gameEnum.LevelsUnlocked);
 	}
 	
 	// Update is called once per frame

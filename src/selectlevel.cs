@@ -39,9 +39,9 @@ public class selectlevel : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		if(MTSAdsManager.Instance)
+		if(OBMENOAdsManager.Instance)
 		{
-			MTSAdsManager.Instance.ShowAd(GameState.MENU);
+			OBMENOAdsManager.Instance.ShowAd(GameState.MENU);
 		}	
 		
         home = GameObject.Find("home").guiTexture;
