@@ -149,6 +149,8 @@ public class JobTests
 		Assert.Equal(3, car.CurrentGear);
 		Play.Do("key page down");
 		Assert.Equal(2, car.CurrentGear);
+		Play.Do("key page down", "key page down", "key page down");
+		Assert.Equal(0, car.CurrentGear);
 		Play.Do("key t");
 		Assert.Equal(JWheelType.Front, car.wheelDrive);
 		car.transform.rotation = Quaternion.Euler(30, 90, 40);
@@ -244,9 +246,9 @@ public class JobTests
 	public void SecondCamera_FollowsItsPlayerAndShowsAClock()
 	{
 		Play.Level(1);
-		Vector3 start = Play.Find("secondcamera").transform.localPosition;
 		Play.Do("wait 1");
-		Assert.NotEqual(start, Play.Find("secondcamera").transform.localPosition);
+		smooth camera = Play.Find("secondcamera").GetComponent<smooth>();
+		Assert.True((camera.player.position + camera.relCameraPos - camera.transform.position).magnitude < 10);
 		Assert.Contains("label \"00:01\" (540, 40, 100, 50)", string.Join("\n", Engine.Shown));
 	}
 

@@ -160,6 +160,12 @@ public class RuleTests
 		float angle = (9 + wrapped % 100 * 0.01f) * 36;
 		foreach (string dial in new[] { "dial1", "dial2", "dial5" })
 			Assert.Equal(Quaternion.Euler(-angle, 0, 0).eulerAngles.x, Play.Find(dial).transform.localRotation.eulerAngles.x, 1);
+		Play.Level(1);
+		Play.Do("drag gearset 0 -100", "key up 2");
+		distance = Play.Truck.TotalDistance;
+		Assert.InRange(distance, 1, 99);
+		Assert.Equal(360 - (int)distance * 0.36f, Play.Find("dial1").transform.localRotation.eulerAngles.x, 1);
+		Assert.Equal(0, Play.Find("dial2").transform.localRotation.eulerAngles.x, 1);
 	}
 
 	[Fact]

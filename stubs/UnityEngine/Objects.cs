@@ -113,7 +113,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed)
+				if (c is MonoBehaviour && !c.destroyed && ((MonoBehaviour)c).enabled && activeInHierarchy)
 					Engine.Call((MonoBehaviour)c, methodName, value);
 		}
 	}
