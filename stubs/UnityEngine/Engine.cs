@@ -243,7 +243,7 @@ namespace UnityEngine
 			}
 		}
 
-		static IEnumerable<GameObject> Live() { return objects.ToArray().Where(go => !go.destroyed && go.activeInHierarchy); }
+		internal static IEnumerable<GameObject> Live() { return objects.ToArray().Where(go => !go.destroyed && go.activeInHierarchy); }
 
 		static IEnumerable<MonoBehaviour> Behaviours()
 		{

@@ -140,11 +140,10 @@ namespace UnityEngine
 		static List<BoxCollider> Boxes()
 		{
 			List<BoxCollider> boxes = new List<BoxCollider>();
-			foreach (GameObject go in Engine.objects.ToArray())
-				if (!go.destroyed && go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is BoxCollider && !c.destroyed)
-							boxes.Add((BoxCollider)c);
+			foreach (GameObject go in Engine.Live())
+				foreach (Component c in go.components)
+					if (c is BoxCollider && !c.destroyed)
+						boxes.Add((BoxCollider)c);
 			return boxes;
 		}
 	}

@@ -222,8 +222,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject go in Engine.objects)
-					if (!go.destroyed && go.activeInHierarchy && go.camera && go.camera.enabled)
+				foreach (GameObject go in Engine.Live())
+					if (go.camera && go.camera.enabled)
 						return go.camera;
 				return null;
 			}
