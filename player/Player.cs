@@ -229,6 +229,7 @@ public static class Player
 	/// <summary>A and B touch: the message goes to both, and to the object with the Rigidbody above each.</summary>
 	static void Contact(GameObject a, GameObject b, bool trigger)
 	{
+		string message = trigger ? "OnTriggerEnter" : "OnCollisionEnter";
 		foreach (GameObject[] pair in new[] { new[] { a, b }, new[] { b, a } })
 		{
 			object other = trigger ? (object)pair[1].GetComponent<Collider>() : new Collision(pair[1]);
@@ -237,9 +238,9 @@ public static class Player
 			Transform body = pair[0].transform;
 			while (body != null && !body.gameObject.rigidbody)
 				body = body.parent;
-			pair[0].SendMessage(trigger ? "OnTriggerEnter" : "OnCollisionEnter", other);
+			pair[0].SendMessage(message, other);
 			if (body != null && body != pair[0].transform)
-				body.gameObject.SendMessage(trigger ? "OnTriggerEnter" : "OnCollisionEnter", other);
+				body.gameObject.SendMessage(message, other);
 		}
 		Engine.Frame();
 	}
