@@ -226,22 +226,10 @@ public static class Player
 		return index + 1;
 	}
 
-	/// <summary>A and B touch: the message goes to both, and to the object with the Rigidbody above each.</summary>
+	/// <summary>`hit` and `enter`: the contact that driving gives, then a frame.</summary>
 	static void Contact(GameObject a, GameObject b, bool trigger)
 	{
-		string message = trigger ? "OnTriggerEnter" : "OnCollisionEnter";
-		foreach (GameObject[] pair in new[] { new[] { a, b }, new[] { b, a } })
-		{
-			object other = trigger ? (object)pair[1].GetComponent<Collider>() : new Collision(pair[1]);
-			if (other == null)
-				throw new Exception(pair[1].name + " has no collider");
-			Transform body = pair[0].transform;
-			while (body != null && !body.gameObject.rigidbody)
-				body = body.parent;
-			pair[0].SendMessage(message, other);
-			if (body != null && body != pair[0].transform)
-				body.gameObject.SendMessage(message, other);
-		}
+		Physics.Contact(a, b, trigger);
 		Engine.Frame();
 	}
 

@@ -170,9 +170,13 @@ public static class Scenes
 		Box("road_DeadPoint", 0, -20, 0, 10);
 		Box("obstacle", 5, 0, -40, 2);
 		for (int i = 1; i <= 3; i++)
-			Box("Cube" + i, -5, 0, -10 * i - 10, 2);
+			Box("Cube" + i, -5, 0, -10 * i - 10, 2).isTrigger = true;
 		for (int i = 1; i <= 4; i++)
-			Box("trigger" + i, -10, 0, -10 * i, 2).gameObject.AddComponent<moveCarNow>();
+		{
+			BoxCollider trigger = Box("trigger" + i, -10, 0, -10 * i, 2);
+			trigger.isTrigger = true;
+			trigger.gameObject.AddComponent<moveCarNow>();
+		}
 		Script<AudioSource>("blastsound").playOnAwake = true;
 		Obj("standby", 0, 0, 0);
 		Obj("Blast Prefab", 0, 0, 0);
@@ -197,7 +201,7 @@ public static class Scenes
 			for (int i = 2; i <= 4; i++)
 				Obj("fallingston" + i, 3, 12, -30 - 10 * i);
 			for (int i = 0; i < 3; i++)
-				Box(i == 0 ? "stonehitter" : "stonehitter" + i, 0, 0, -50 - 10 * i, 4);
+				Box(i == 0 ? "stonehitter" : "stonehitter" + i, 0, 0, -50 - 10 * i, 4).isTrigger = true;
 		}
 		// A prefab can't point into a scene, so the trucks are built with the level, whose finish their arrow shows.
 		for (int i = 1; i <= 7; i++)

@@ -137,6 +137,9 @@ public class JobTests
 		Assert.True(car.MotorRPM > 800 && car.CurrentSpeed > 10 && car.TotalDistance < -5);
 		Assert.True(car.wheels[2].col.motorTorque < 0);
 		Assert.True(car.transform.position.z < -5);
+		Play.Do("touch 1 222 358", "move 1 322 258", "wait 1");
+		Assert.InRange(car.transform.eulerAngles.y, 10, 180);
+		Assert.True(car.transform.position.x < -1);
 	}
 
 	[Fact]

@@ -43,7 +43,7 @@ static class Play
 		return printed;
 	}
 
-	/// <summary>Finishes levels 1 .. n-1 through the game, each from a new start, with prefs in a new file.</summary>
+	/// <summary>Finishes levels 1 .. n-1 through the game, each from a new start and driven to its end, with prefs in a new file.</summary>
 	public static string Unlock(int n)
 	{
 		string prefs = Path.GetTempFileName();
@@ -51,7 +51,7 @@ static class Play
 		for (int i = 1; i < n; i++)
 		{
 			Level(i, prefs);
-			Do("hit truck Destination");
+			Do("key up 12");
 		}
 		return prefs;
 	}

@@ -101,8 +101,8 @@ public class RuleTests
 		string prefs = Play.Unlock(4);
 		Play.Level(4, prefs);
 		Assert.Null(GameObject.Find("fallingston2"));
-		Play.Do("enter truck stonehitter");
-		Assert.True(Play.Find("fallingston2").activeSelf);
+		Play.Do("key up 6");
+		Assert.True(Play.Find("fallingston2").activeSelf && Play.Find("fallingston4").activeSelf);
 		Assert.Contains("no active object named stonehitter", Play.Do("enter truck stonehitter"));
 		Assert.Contains("tempCount0", Play.Do("enter truck Cube1"));
 		Play.Do("enter COLLIDER trigger2");
@@ -188,7 +188,7 @@ public class RuleTests
 		Play.Truck.transform.position = Play.Find("Destination").transform.position + new Vector3(0.2f, 5, 0);
 		Play.Do("wait 0.1");
 		Assert.Equal(180, Play.Find("arrow").transform.rotation.eulerAngles.y, 1);
-		Play.Truck.transform.position = Play.Find("Destination").transform.position + new Vector3(0, 0, -1);
+		Play.Truck.transform.position = Play.Find("Destination").transform.position + new Vector3(0, 5, -1);
 		Play.Do("wait 0.1");
 		Assert.Equal(0, Play.Find("arrow").transform.rotation.eulerAngles.y, 1);
 	}

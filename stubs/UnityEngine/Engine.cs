@@ -173,6 +173,7 @@ namespace UnityEngine
 					if (body && !body.isKinematic)
 						body.Step(Time.fixedDeltaTime);
 				}
+				Physics.Touch();
 			}
 			Time.time += dt;
 			Time.deltaTime = dt;

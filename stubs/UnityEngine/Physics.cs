@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Unity engine's physics (not the engine itself): rigid bodies pushed along their
- * forward axis by their wheels, axis-aligned box colliders for rays and spheres, and the collision
- * record. Contacts are not simulated: the host delivers them. Engine.cs runs the fixed steps.
+ * forward axis by their wheels and turned by their steered wheels, axis-aligned box colliders for
+ * rays, spheres and contacts, and the collision record. Contacts come from driving, when a moving
+ * body's box begins to overlap another box, and from the host. Engine.cs runs the fixed steps.
  */
 using System;
 using System.Collections.Generic;
@@ -18,7 +19,7 @@ namespace UnityEngine
 
 		public void AddForce(float x, float y, float z) { force += new Vector3(x, y, z); }
 
-		/// <summary>One fixed step: wheel torque along the forward axis, brakes against the motion, drag, then the move.</summary>
+		/// <summary>One fixed step: wheel torque along the forward axis, brakes against the motion, drag, the turn of the steered wheels, then the move.</summary>
 		internal void Step(float dt)
 		{
 			Vector3 forward = transform.forward;
@@ -35,14 +36,38 @@ namespace UnityEngine
 			float speed = velocity.magnitude, slowed = Mathf.Max(0, speed - brake / mass * dt);
 			velocity = speed > 0 ? velocity * (slowed / speed) : velocity;
 			velocity = velocity * Mathf.Clamp01(1 - drag * dt);
+			float along = Vector3.Dot(velocity, forward), tan = 0, steered = 0, steeredZ = 0, others = 0, otherZ = 0;
+			foreach (WheelCollider w in wheels)
+			{
+				float z = (Quaternion.Inverse(transform.rotation) * (w.transform.position - transform.position)).z;
+				if (w.steerAngle != 0)
+				{
+					steered++;
+					steeredZ += z;
+					tan += MathF.Tan(w.steerAngle * Mathf.Deg2Rad);
+				}
+				else
+				{
+					others++;
+					otherZ += z;
+				}
+			}
+			if (steered > 0 && others > 0 && steeredZ / steered != otherZ / others)
+			{
+				// The body yaws about its other wheels so that the steered ones roll the way they point.
+				Quaternion turn = Quaternion.Euler(0, along * tan / steered / (steeredZ / steered - otherZ / others) * dt * Mathf.Rad2Deg, 0);
+				transform.rotation = turn * transform.rotation;
+				velocity = turn * velocity;
+			}
 			transform.position += velocity * dt;
 			foreach (WheelCollider w in wheels)
-				w.rpm = Vector3.Dot(velocity, forward) / (2 * MathF.PI * w.radius) * 60;
+				w.rpm = along / (2 * MathF.PI * w.radius) * 60;
 		}
 	}
 
 	public class Collider : Component
 	{
+		public bool isTrigger;
 	}
 
 	public class BoxCollider : Collider
@@ -52,6 +77,12 @@ namespace UnityEngine
 
 		internal Vector3 Min { get { return transform.position + center - size / 2; } }
 		internal Vector3 Max { get { return transform.position + center + size / 2; } }
+
+		internal bool Overlaps(BoxCollider other)
+		{
+			Vector3 min = Min, max = Max, otherMin = other.Min, otherMax = other.Max;
+			return min.x < otherMax.x && otherMin.x < max.x && min.y < otherMax.y && otherMin.y < max.y && min.z < otherMax.z && otherMin.z < max.z;
+		}
 	}
 
 	public class WheelCollider : Collider
@@ -135,6 +166,48 @@ namespace UnityEngine
 					found.Add(box);
 			}
 			return found.ToArray();
+		}
+
+		static HashSet<KeyValuePair<BoxCollider, BoxCollider>> touching = new HashSet<KeyValuePair<BoxCollider, BoxCollider>>();
+
+		/// <summary>After the bodies move: a box under a moving body that begins to overlap a box outside its tree makes contact, once a meeting.</summary>
+		internal static void Touch()
+		{
+			List<BoxCollider> boxes = Boxes();
+			HashSet<KeyValuePair<BoxCollider, BoxCollider>> now = new HashSet<KeyValuePair<BoxCollider, BoxCollider>>();
+			foreach (GameObject go in Engine.Live())
+			{
+				if (!go.rigidbody || go.rigidbody.isKinematic)
+					continue;
+				List<BoxCollider> own = new List<BoxCollider>();
+				Engine.Collect(go, own, true);
+				foreach (BoxCollider a in own)
+					foreach (BoxCollider b in boxes)
+						if (!own.Contains(b) && a.Overlaps(b))
+							now.Add(new KeyValuePair<BoxCollider, BoxCollider>(a, b));
+			}
+			foreach (KeyValuePair<BoxCollider, BoxCollider> pair in now)
+				if (!touching.Contains(pair) && pair.Key.gameObject.activeInHierarchy && pair.Value.gameObject.activeInHierarchy)
+					Contact(pair.Key.gameObject, pair.Value.gameObject, pair.Key.isTrigger || pair.Value.isTrigger);
+			touching = now;
+		}
+
+		/// <summary>A and B touch: OnCollisionEnter, or OnTriggerEnter, on both, and on the object with the Rigidbody above each.</summary>
+		public static void Contact(GameObject a, GameObject b, bool trigger)
+		{
+			string message = trigger ? "OnTriggerEnter" : "OnCollisionEnter";
+			foreach (GameObject[] pair in new[] { new[] { a, b }, new[] { b, a } })
+			{
+				object other = trigger ? (object)pair[1].GetComponent<Collider>() : new Collision(pair[1]);
+				if (other == null)
+					throw new Exception(pair[1].name + " has no collider");
+				Transform body = pair[0].transform;
+				while (body != null && !body.gameObject.rigidbody)
+					body = body.parent;
+				pair[0].SendMessage(message, other);
+				if (body != null && body != pair[0].transform)
+					body.gameObject.SendMessage(message, other);
+			}
 		}
 
 		static List<BoxCollider> Boxes()
