@@ -167,13 +167,10 @@ namespace UnityEngine
 				fixedTime -= Time.fixedDeltaTime;
 				RunStarts();
 				Broadcast("FixedUpdate");
-				foreach (GameObject go in Live())
-				{
-					Rigidbody body = go.rigidbody;
-					if (body && !body.isKinematic)
-						body.Step(Time.fixedDeltaTime);
-				}
-				Physics.Touch();
+				List<Rigidbody> bodies = Live().Select(go => go.rigidbody).Where(body => body && !body.isKinematic).ToList();
+				foreach (Rigidbody body in bodies)
+					body.Step(Time.fixedDeltaTime);
+				Physics.Touch(bodies);
 			}
 			Time.time += dt;
 			Time.deltaTime = dt;

@@ -170,17 +170,15 @@ namespace UnityEngine
 
 		static HashSet<KeyValuePair<BoxCollider, BoxCollider>> touching = new HashSet<KeyValuePair<BoxCollider, BoxCollider>>();
 
-		/// <summary>After the bodies move: a box under a moving body that begins to overlap a box outside its tree makes contact, once a meeting.</summary>
-		internal static void Touch()
+		/// <summary>After the moving bodies move: a box under one that begins to overlap a box outside its tree makes contact, once a meeting.</summary>
+		internal static void Touch(List<Rigidbody> moving)
 		{
 			List<BoxCollider> boxes = Boxes();
 			HashSet<KeyValuePair<BoxCollider, BoxCollider>> now = new HashSet<KeyValuePair<BoxCollider, BoxCollider>>();
-			foreach (GameObject go in Engine.Live())
+			foreach (Rigidbody body in moving)
 			{
-				if (!go.rigidbody || go.rigidbody.isKinematic)
-					continue;
 				List<BoxCollider> own = new List<BoxCollider>();
-				Engine.Collect(go, own, true);
+				Engine.Collect(body.gameObject, own, true);
 				foreach (BoxCollider a in own)
 					foreach (BoxCollider b in boxes)
 						if (!own.Contains(b) && a.Overlaps(b))
