@@ -166,7 +166,10 @@ public class levelfail : MonoBehaviour {
 		}
 		
 		if (mgames.GetScreenRect().Contains(position)) {
+				if(OBMENOAdsManager.Instance)
+				{
 				OBMENOAdsManager.Instance.ShowMoreGames();
+				}
 			GameObject.Find("ButtonclickSound").audio.Play();
         }
 		

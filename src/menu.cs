@@ -198,7 +198,10 @@ public class menu : MonoBehaviour
 		}
 
 		if (moregames.GetScreenRect().Contains(position)) {
+				if(OBMENOAdsManager.Instance)
+				{
 				OBMENOAdsManager.Instance.ShowMoreGames();
+				}
 				GameObject.Find("ButtonclickSound").audio.Play();
 
 		}

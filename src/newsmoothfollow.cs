@@ -6,7 +6,7 @@ public class newsmoothfollow : MonoBehaviour
 {
 	private void Start()
 	{
-		if (Application.loadedLevelName != "Level1" || Application.loadedLevelName != "Level2")
+		if (Application.loadedLevelName != "LEVEL1" && Application.loadedLevelName != "LEVEL2")
 		{
 			newsmoothfollow.camera_animation_over = true;
 		}
@@ -64,6 +64,7 @@ public class newsmoothfollow : MonoBehaviour
 				"easetype",
 				"easeincubic"
 			}));
+			yield return new WaitForSeconds(1.2f);
 			UnityEngine.Object.Destroy(JControlledCar.BrakeHelp.gameObject);
 		}
 		yield break;
@@ -71,7 +72,7 @@ public class newsmoothfollow : MonoBehaviour
 
 	private void Update()
 	{
-		if (Application.loadedLevelName != "Level1" || Application.loadedLevelName != "Level2" || Application.loadedLevelName != "Level3")
+		if (Application.loadedLevelName != "LEVEL1" && Application.loadedLevelName != "LEVEL2" && Application.loadedLevelName != "LEVEL3")
 		{
 			if (!newsmoothfollow.camera_animation_over)
 			{

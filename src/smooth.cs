@@ -9,6 +9,7 @@ public class smooth : MonoBehaviour
 		this.camviewvalue = 1;
 		base.StartCoroutine(this.wait(5f));
 		smooth.ResetTimer();
+		this.countDownSeconds = selectlevel.kkmaxtime;
 	}
 
 	private IEnumerator wait(float sec)
@@ -77,7 +78,7 @@ public class smooth : MonoBehaviour
 		guistyle.fontSize = 20;
 		float num = Time.time - smooth.startTime;
 		smooth.restSeconds = (float)this.countDownSeconds - num;
-		if (smooth.restSeconds == 60f)
+		if (smooth.restSeconds <= 60f && smooth.restSeconds + Time.deltaTime > 60f)
 		{
 			print("One Minute Left");
 		}
@@ -85,7 +86,7 @@ public class smooth : MonoBehaviour
 		this.displaySeconds = Math.Abs(smooth.roundedRestSeconds % 60);
 		this.displayMinutes = Math.Abs(smooth.roundedRestSeconds / 60);
 		this.text = string.Format("{0:00}:{1:00}", this.displayMinutes, this.displaySeconds);
-		GUI.Label(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 20), 100f, 50f), this.text);
+		GUI.Label(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 20), 100f, 50f), this.text, guistyle);
 	}
 
 	public static void ResetTimer()

@@ -123,7 +123,7 @@ public class JobTests
 		Play.Find("pause");
 		Play.Find("NewPlayareabtns");
 		Play.Find("BrakeHelp");
-		Play.Do("wait 7");
+		Play.Do("wait 8.5");
 		Assert.Null(GameObject.Find("BrakeHelp"));
 	}
 
@@ -177,6 +177,8 @@ public class JobTests
 	public void Cameras_FollowTheTruckAndTheButtonSwitchesToTopView()
 	{
 		Play.Level(1);
+		Play.Do("wait 1");
+		Assert.False(newsmoothfollow.camera_animation_over);
 		Play.Do("send \"Main Camera\" camera_anim_over");
 		Assert.True(newsmoothfollow.camera_animation_over);
 		Assert.False(Play.Find("Main Camera").GetComponent<Animator>().enabled);
@@ -252,7 +254,7 @@ public class JobTests
 		Play.Do("wait 1");
 		smooth camera = Play.Find("secondcamera").GetComponent<smooth>();
 		Assert.True((camera.player.position + camera.relCameraPos - camera.transform.position).magnitude < 10);
-		Assert.Contains("label \"00:01\" (540, 40, 100, 50)", string.Join("\n", Engine.Shown));
+		Assert.Contains("label \"02:29\" (540, 40, 100, 50)", string.Join("\n", Engine.Shown));
 	}
 
 	[Fact]
