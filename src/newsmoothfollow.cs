@@ -13,17 +13,17 @@ public class newsmoothfollow : MonoBehaviour
 		newsmoothfollow.camera_animation_over = false;
 		this.myStyle.fontStyle = FontStyle.Bold;
 		this.MyCamera = GameObject.Find("Main Camera");
-		this.initTime = (float)selectlevel.kkmaxtime;
+		this.initTime = selectlevel.kkmaxtime;
 		this.timepatch = GameObject.Find("timerpatch").guiTexture;
-		guiControl.buttoncalculations((float)this.timepatch.gameObject.guiTexture.pixelInset.width, (float)this.timepatch.gameObject.guiTexture.pixelInset.height, 1280f, 480f);
-		this.timepatch.pixelInset = new Rect(0f, 0f, (float)Screen.width / guiControl.ydashval, (float)Screen.width / guiControl.zval);
+		guiControl.buttoncalculations(this.timepatch.gameObject.guiTexture.pixelInset.width, this.timepatch.gameObject.guiTexture.pixelInset.height, 1280f, 480f);
+		this.timepatch.pixelInset = new Rect(0f, 0f, Screen.width / guiControl.ydashval, Screen.width / guiControl.zval);
 		this.timepatch.gameObject.SetActive(false);
 		this.camviewvalue = 1;
 		base.StartCoroutine(this.wait(2f));
 		JControlledCar.started = false;
 		newsmoothfollow.ResetTimer();
 		this.drivertex = GameObject.Find("driver").guiTexture;
-		this.drivertex.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+		this.drivertex.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
 		this.drivertex.gameObject.SetActive(false);
 		this.playerpos = GameObject.Find("Playerpos");
 		newsmoothfollow.selectedtruck = selectedBikeData.selectedbike;
@@ -32,12 +32,12 @@ public class newsmoothfollow : MonoBehaviour
 			newsmoothfollow.selectedtruck = "truck1";
 		}
 		print("truck name" + newsmoothfollow.selectedtruck);
-		this.truck = (UnityEngine.Object.Instantiate(Resources.Load(newsmoothfollow.selectedtruck)) as GameObject);
+		this.truck = Instantiate(Resources.Load(newsmoothfollow.selectedtruck)) as GameObject;
 		this.truck.transform.position = this.playerpos.transform.position;
 		this.truck.transform.rotation = this.playerpos.transform.rotation;
 		print("truck instantiated");
 		this.Player1 = GameObject.Find("truck").transform;
-		this.myFont = (Resources.Load("ADOBEGOTHICSTD-BOLD") as Font);
+		this.myFont = Resources.Load("ADOBEGOTHICSTD-BOLD") as Font;
 	}
 
 	private IEnumerator wait(float sec)
@@ -45,7 +45,6 @@ public class newsmoothfollow : MonoBehaviour
 		this.smooth1 = 2f;
 		yield return new WaitForSeconds(sec);
 		this.smooth1 = 6f;
-		yield break;
 	}
 
 	public static IEnumerator waitToRemoveALLHelp()
@@ -53,21 +52,10 @@ public class newsmoothfollow : MonoBehaviour
 		yield return new WaitForSeconds(7f);
 		if (JControlledCar.currentlevel == 1)
 		{
-			iTween.FadeTo(JControlledCar.BrakeHelp.gameObject, iTween.Hash(new object[]
-			{
-				"alpha",
-				0,
-				"time",
-				1,
-				"delay",
-				0.2,
-				"easetype",
-				"easeincubic"
-			}));
+			iTween.FadeTo(JControlledCar.BrakeHelp.gameObject, iTween.Hash("alpha", 0, "time", 1, "delay", 0.2, "easetype", "easeincubic"));
 			yield return new WaitForSeconds(1.2f);
-			UnityEngine.Object.Destroy(JControlledCar.BrakeHelp.gameObject);
+			Destroy(JControlledCar.BrakeHelp.gameObject);
 		}
-		yield break;
 	}
 
 	private void Update()
@@ -105,15 +93,15 @@ public class newsmoothfollow : MonoBehaviour
 			base.transform.position = Vector3.Lerp(base.transform.position, JControlledCar.topviewcamera.transform.position, 3f * Time.deltaTime);
 			base.transform.LookAt(this.Player1.transform);
 		}
-		Vector3 b = this.Player1.position + this.relCameraPos;
-		Vector3 a = this.Player1.position + Vector3.up * this.relCameraPosMag;
-		Vector3[] array = new Vector3[5];
-		array[0] = b;
-		array[1] = Vector3.Lerp(b, a, 0.25f);
-		array[2] = Vector3.Lerp(b, a, 0.5f);
-		array[3] = Vector3.Lerp(b, a, 0.75f);
-		array[4] = a;
-		for (int i = 0; i < array.Length && !this.ViewingPosCheck(array[i]); i++)
+		Vector3 standardPos = this.Player1.position + this.relCameraPos;
+		Vector3 abovePos = this.Player1.position + Vector3.up * this.relCameraPosMag;
+		Vector3[] checkPoints = new Vector3[5];
+		checkPoints[0] = standardPos;
+		checkPoints[1] = Vector3.Lerp(standardPos, abovePos, 0.25f);
+		checkPoints[2] = Vector3.Lerp(standardPos, abovePos, 0.5f);
+		checkPoints[3] = Vector3.Lerp(standardPos, abovePos, 0.75f);
+		checkPoints[4] = abovePos;
+		for (int i = 0; i < checkPoints.Length && !this.ViewingPosCheck(checkPoints[i]); i++)
 		{
 		}
 		if (Drag2.truckblast)
@@ -129,7 +117,6 @@ public class newsmoothfollow : MonoBehaviour
 		Time.timeScale = 0.5f;
 		yield return new WaitForSeconds(sec);
 		Time.timeScale = 1f;
-		yield break;
 	}
 
 	private bool ViewingPosCheck(Vector3 checkPos)
@@ -142,10 +129,10 @@ public class newsmoothfollow : MonoBehaviour
 	{
 		if (!Drag2.truckblast)
 		{
-			Vector3 vector = new Vector3(this.Player1.position.x, this.Player1.position.y, this.Player1.position.z + 10f);
-			Vector3 forward = vector - base.transform.position;
-			Quaternion b = Quaternion.LookRotation(forward, Vector3.up);
-			base.transform.rotation = Quaternion.Lerp(base.transform.rotation, b, this.smooth1 * Time.deltaTime);
+			Vector3 lookTarget = new Vector3(this.Player1.position.x, this.Player1.position.y, this.Player1.position.z + 10f);
+			Vector3 forward = lookTarget - base.transform.position;
+			Quaternion lookRotation = Quaternion.LookRotation(forward, Vector3.up);
+			base.transform.rotation = Quaternion.Lerp(base.transform.rotation, lookRotation, this.smooth1 * Time.deltaTime);
 		}
 	}
 
@@ -163,8 +150,8 @@ public class newsmoothfollow : MonoBehaviour
 			this.myStyle.normal.textColor = Color.white;
 			this.myStyle.fontSize = 30;
 			this.myStyle.fontStyle = FontStyle.Bold;
-			float num = Time.time - newsmoothfollow.startTime;
-			this.totalTime = (int)Mathf.Round(this.initTime - num);
+			float elapsed = Time.time - newsmoothfollow.startTime;
+			this.totalTime = (int)Mathf.Round(this.initTime - elapsed);
 			newsmoothfollow.kktotalTime = this.totalTime;
 			if (this.totalTime <= 0)
 			{
@@ -172,7 +159,7 @@ public class newsmoothfollow : MonoBehaviour
 				newsmoothfollow.kktotalTime = 0;
 				JControlledCar.LevelFail();
 			}
-			newsmoothfollow.restSeconds = (float)this.countDownSeconds - num;
+			newsmoothfollow.restSeconds = this.countDownSeconds - elapsed;
 			newsmoothfollow.roundedRestSeconds = Mathf.CeilToInt(newsmoothfollow.restSeconds);
 			this.text = this.timeconverting(newsmoothfollow.roundedRestSeconds);
 			this.timstring = this.timeconverting(this.totalTime);
@@ -185,10 +172,9 @@ public class newsmoothfollow : MonoBehaviour
 
 	private string timeconverting(int tottim)
 	{
-		int num = Math.Abs(tottim % 60);
-		int num2 = Math.Abs(tottim / 60);
-		string result = string.Format("{0:00}:{1:00}", num2, num);
-		return result;
+		int seconds = Math.Abs(tottim % 60);
+		int minutes = Math.Abs(tottim / 60);
+		return string.Format("{0:00}:{1:00}", minutes, seconds);
 	}
 
 	public static void ResetTimer()
@@ -204,16 +190,16 @@ public class newsmoothfollow : MonoBehaviour
 		}
 		if (!Drag2.truckblast)
 		{
-			float target = this.Player1.eulerAngles.y - 173f;
-			float b = this.Player1.position.y + this.height;
-			float num = base.transform.eulerAngles.y;
-			float y = base.transform.position.y;
-			num = Mathf.LerpAngle(num, target, this.rotationDamping * Time.deltaTime);
-			y = Mathf.Lerp(y, b, this.heightDamping * Time.deltaTime);
-			Quaternion rotation = Quaternion.Euler(0f, num, 0f);
+			float wantedRotationAngle = this.Player1.eulerAngles.y - 173f;
+			float wantedHeight = this.Player1.position.y + this.height;
+			float currentRotationAngle = base.transform.eulerAngles.y;
+			float currentHeight = base.transform.position.y;
+			currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, this.rotationDamping * Time.deltaTime);
+			currentHeight = Mathf.Lerp(currentHeight, wantedHeight, this.heightDamping * Time.deltaTime);
+			Quaternion rotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
 			base.transform.position = this.Player1.position;
 			base.transform.position -= rotation * Vector3.forward * this.distance;
-			base.transform.position = new Vector3(base.transform.position.x, y - 0.4f, base.transform.position.z + 1f);
+			base.transform.position = new Vector3(base.transform.position.x, currentHeight - 0.4f, base.transform.position.z + 1f);
 			base.transform.LookAt(this.Player1);
 		}
 	}
