@@ -17,7 +17,6 @@ public class smooth : MonoBehaviour
 		this.smooth1 = 1.2f;
 		yield return new WaitForSeconds(sec);
 		this.smooth1 = 6f;
-		yield break;
 	}
 
 	private void FixedUpdate()
@@ -44,15 +43,15 @@ public class smooth : MonoBehaviour
 			base.transform.position = this.driverposition;
 			base.transform.rotation = this.driverot;
 		}
-		Vector3 b = this.player.position + this.relCameraPos;
-		Vector3 a = this.player.position + Vector3.up * this.relCameraPosMag;
-		Vector3[] array = new Vector3[5];
-		array[0] = b;
-		array[1] = Vector3.Lerp(b, a, 0.25f);
-		array[2] = Vector3.Lerp(b, a, 0.5f);
-		array[3] = Vector3.Lerp(b, a, 0.75f);
-		array[4] = a;
-		for (int i = 0; i < array.Length && !this.ViewingPosCheck(array[i]); i++)
+		Vector3 standardPos = this.player.position + this.relCameraPos;
+		Vector3 abovePos = this.player.position + Vector3.up * this.relCameraPosMag;
+		Vector3[] checkPoints = new Vector3[5];
+		checkPoints[0] = standardPos;
+		checkPoints[1] = Vector3.Lerp(standardPos, abovePos, 0.25f);
+		checkPoints[2] = Vector3.Lerp(standardPos, abovePos, 0.5f);
+		checkPoints[3] = Vector3.Lerp(standardPos, abovePos, 0.75f);
+		checkPoints[4] = abovePos;
+		for (int i = 0; i < checkPoints.Length && !this.ViewingPosCheck(checkPoints[i]); i++)
 		{
 		}
 	}
@@ -66,8 +65,8 @@ public class smooth : MonoBehaviour
 	private void SmoothLookAt()
 	{
 		Vector3 forward = this.player.position - base.transform.position;
-		Quaternion b = Quaternion.LookRotation(forward, Vector3.up);
-		base.transform.rotation = Quaternion.Lerp(base.transform.rotation, b, this.smooth1 * Time.deltaTime);
+		Quaternion lookRotation = Quaternion.LookRotation(forward, Vector3.up);
+		base.transform.rotation = Quaternion.Lerp(base.transform.rotation, lookRotation, this.smooth1 * Time.deltaTime);
 	}
 
 	private void OnGUI()
@@ -76,8 +75,8 @@ public class smooth : MonoBehaviour
 		guistyle.font = this.myFont;
 		guistyle.normal.textColor = Color.white;
 		guistyle.fontSize = 20;
-		float num = Time.time - smooth.startTime;
-		smooth.restSeconds = (float)this.countDownSeconds - num;
+		float elapsed = Time.time - smooth.startTime;
+		smooth.restSeconds = this.countDownSeconds - elapsed;
 		if (smooth.restSeconds <= 60f && smooth.restSeconds + Time.deltaTime > 60f)
 		{
 			print("One Minute Left");
@@ -86,7 +85,7 @@ public class smooth : MonoBehaviour
 		this.displaySeconds = Math.Abs(smooth.roundedRestSeconds % 60);
 		this.displayMinutes = Math.Abs(smooth.roundedRestSeconds / 60);
 		this.text = string.Format("{0:00}:{1:00}", this.displayMinutes, this.displaySeconds);
-		GUI.Label(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 20), 100f, 50f), this.text, guistyle);
+		GUI.Label(new Rect(Screen.width / 2 - 100, Screen.height / 20, 100f, 50f), this.text, guistyle);
 	}
 
 	public static void ResetTimer()
