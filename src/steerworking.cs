@@ -11,8 +11,8 @@ public class steerworking : MonoBehaviour
 	private void Start()
 	{
 		this.wheelBeingHeld = false;
-		this.wheelPosition = new Rect((float)(Screen.width / 16), (float)(Screen.height / 2), (float)Screen.width / 4.5f, (float)Screen.width / 4.5f);
-		this.wheelCenter = new Vector2(this.wheelPosition.x + this.wheelPosition.width * 0.5f, (float)Screen.height - this.wheelPosition.y - this.wheelPosition.height * 0.5f);
+		this.wheelPosition = new Rect(Screen.width / 16, Screen.height / 2, Screen.width / 4.5f, Screen.width / 4.5f);
+		this.wheelCenter = new Vector2(this.wheelPosition.x + this.wheelPosition.width * 0.5f, Screen.height - this.wheelPosition.y - this.wheelPosition.height * 0.5f);
 		steerworking.wheelAngle = 0f;
 	}
 
@@ -32,16 +32,16 @@ public class steerworking : MonoBehaviour
 					}
 				}
 			}
-			float num = Vector2.Angle(Vector2.up, this.touchPosition - this.wheelCenter);
+			float touchAngle = Vector2.Angle(Vector2.up, this.touchPosition - this.wheelCenter);
 			if (Vector2.Distance(this.touchPosition, this.wheelCenter) > 20f)
 			{
 				if (this.touchPosition.x > this.wheelCenter.x)
 				{
-					steerworking.wheelAngle -= num - this.wheelTempAngle;
+					steerworking.wheelAngle -= touchAngle - this.wheelTempAngle;
 				}
 				else
 				{
-					steerworking.wheelAngle += num - this.wheelTempAngle;
+					steerworking.wheelAngle += touchAngle - this.wheelTempAngle;
 				}
 			}
 			if (steerworking.wheelAngle > this.maximumAngle)
@@ -52,33 +52,33 @@ public class steerworking : MonoBehaviour
 			{
 				steerworking.wheelAngle = -this.maximumAngle;
 			}
-			this.wheelTempAngle = num;
+			this.wheelTempAngle = touchAngle;
 		}
 		else
 		{
-			foreach (Touch touch2 in Input.touches)
+			foreach (Touch touch in Input.touches)
 			{
-				if (touch2.phase == TouchPhase.Began && this.wheelPosition.Contains(new Vector2(touch2.position.x, (float)Screen.height - touch2.position.y)))
+				if (touch.phase == TouchPhase.Began && this.wheelPosition.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y)))
 				{
 					this.wheelBeingHeld = true;
-					this.wheelTempAngle = Vector2.Angle(Vector2.up, touch2.position - this.wheelCenter);
-					this.touchId = touch2.fingerId;
+					this.wheelTempAngle = Vector2.Angle(Vector2.up, touch.position - this.wheelCenter);
+					this.touchId = touch.fingerId;
 				}
 			}
 			if (!Mathf.Approximately(0f, steerworking.wheelAngle))
 			{
-				float num2 = this.wheelFreeSpeed * Time.deltaTime;
-				if (Mathf.Abs(num2) > Mathf.Abs(steerworking.wheelAngle))
+				float deltaAngle = this.wheelFreeSpeed * Time.deltaTime;
+				if (Mathf.Abs(deltaAngle) > Mathf.Abs(steerworking.wheelAngle))
 				{
 					steerworking.wheelAngle = 0f;
 				}
 				else if (steerworking.wheelAngle > 0f)
 				{
-					steerworking.wheelAngle -= num2;
+					steerworking.wheelAngle -= deltaAngle;
 				}
 				else
 				{
-					steerworking.wheelAngle += num2;
+					steerworking.wheelAngle += deltaAngle;
 				}
 			}
 		}
