@@ -115,44 +115,44 @@ public class selectlevel : MonoBehaviour {
 
 	void checklocks ()
 	{
-		GameObject lock1 = (GameObject) GameObject.Find ("lock2");
-		GameObject lock2 = (GameObject) GameObject.Find ("lock3");
-		GameObject lock3 = (GameObject) GameObject.Find ("lock4");
-		GameObject lock4 = (GameObject) GameObject.Find ("lock5");
-		GameObject lock5 = (GameObject) GameObject.Find ("lock6");
-		GameObject lock6 = (GameObject) GameObject.Find ("lock7");
-		GameObject lock7 = (GameObject) GameObject.Find ("lock8");
-		GameObject lock8 = (GameObject) GameObject.Find ("lock9");
-		GameObject lock9 = (GameObject) GameObject.Find ("lock10");
+		GameObject lock2 = GameObject.Find ("lock2");
+		GameObject lock3 = GameObject.Find ("lock3");
+		GameObject lock4 = GameObject.Find ("lock4");
+		GameObject lock5 = GameObject.Find ("lock5");
+		GameObject lock6 = GameObject.Find ("lock6");
+		GameObject lock7 = GameObject.Find ("lock7");
+		GameObject lock8 = GameObject.Find ("lock8");
+		GameObject lock9 = GameObject.Find ("lock9");
+		GameObject lock10 = GameObject.Find ("lock10");
 
 
 
 		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 2) {
-			lock1.gameObject.SetActive (false);
-				}
-		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 3) {
 			lock2.gameObject.SetActive (false);
 				}
-		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 4) {
+		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 3) {
 			lock3.gameObject.SetActive (false);
 				}
-		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 5) {
+		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 4) {
 			lock4.gameObject.SetActive (false);
 				}
-		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 6) {
+		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 5) {
 			lock5.gameObject.SetActive (false);
 				}
-		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 7) {
+		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 6) {
 			lock6.gameObject.SetActive (false);
 				}
-		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 8) {
+		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 7) {
 			lock7.gameObject.SetActive (false);
 				}
-		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 9) {
+		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 8) {
 			lock8.gameObject.SetActive (false);
 				}
-		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 10) {
+		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 9) {
 			lock9.gameObject.SetActive (false);
+				}
+		if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 10) {
+			lock10.gameObject.SetActive (false);
 				}
 	}
     void OnGUI()
